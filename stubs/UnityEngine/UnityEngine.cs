@@ -113,6 +113,8 @@ public class Behaviour : Component
 
 public class MonoBehaviour : Behaviour
 {
+    internal bool started;
+
     public static void print(object message) => Console.WriteLine(message);
 }
 
@@ -195,7 +197,6 @@ public static class Engine
 {
     public static List<GameObject> Objects = new();
     static HashSet<(Collider2D, Collider2D)> touching = new();
-    static HashSet<MonoBehaviour> started = new();
 
     public static T[] Active<T>() => Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
@@ -204,8 +205,11 @@ public static class Engine
         Time.deltaTime = deltaTime;
         Time.time += deltaTime;
         var scripts = Active<MonoBehaviour>();
-        foreach (var m in scripts.Where(m => Live(m) && started.Add(m)))
+        foreach (var m in scripts.Where(m => !m.started && Live(m)))
+        {
+            m.started = true;
             Send(m, "Start");
+        }
         foreach (var m in scripts.Where(Live))
             Send(m, "Update");
         foreach (var b in Active<Rigidbody2D>())
