@@ -81,7 +81,7 @@ public class GameTests
         Mouse(700);
         Assert.Equal(0, personage.position.x);
         ui.StartClick();
-        Assert.Equal("Right", Mouse(700));
+        Assert.Equal(("Right", 0f), (Mouse(700), GameObject.Find("Cursor").transform.position.z));
         var x = personage.position.x;
         Assert.Equal("Idle", Mouse(400 + 60 * x));
         Assert.Equal("Left", Mouse(100));

@@ -36,7 +36,7 @@ public class inputManager : MonoBehaviour
             if (Input.GetMouseButton(0))
             {
                 Vector3 mousePosition = Input.mousePosition;
-                mousePosition.z = MainCamera.transform.position.z - personage.transform.position.z;
+                mousePosition.z = personage.transform.position.z - MainCamera.transform.position.z;
                 mousePositionInWorldPoint = MainCamera.ScreenToWorldPoint(mousePosition);
                 go.transform.position = mousePositionInWorldPoint;
                 if (mousePositionInWorldPoint.x < personage.transform.position.x - sensitiveForSprite)
