@@ -56,13 +56,13 @@ public class GameManager : MonoBehaviour
                 print("Apparition d'un pigeon !");
                 if (Random.value < 0.5f)
                 {
-                    GameObject apparicitionPigeon = Instantiate(pigeon, new Vector3(-25, 3, 0), Quaternion.identity);
-                    apparicitionPigeon.transform.GetChild(0).GetComponent<SpriteRenderer>().flipX = true;
+                    GameObject apparitionPigeon = Instantiate(pigeon, new Vector3(-25, 3, 0), Quaternion.identity);
+                    apparitionPigeon.transform.GetChild(0).GetComponent<SpriteRenderer>().flipX = true;
                 }
                 else
                 { 
-                    GameObject apparicitionPigeon = Instantiate(pigeon, new Vector3(25, 3, 0), Quaternion.identity);
-                    apparicitionPigeon.GetComponent<Pigoen>().vitesse = -2;
+                    GameObject apparitionPigeon = Instantiate(pigeon, new Vector3(25, 3, 0), Quaternion.identity);
+                    apparitionPigeon.GetComponent<Pigoen>().vitesse = -2;
                 }
             }
             
