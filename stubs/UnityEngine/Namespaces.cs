@@ -22,12 +22,6 @@ namespace UnityEngine.SceneManagement
     }
 }
 
-namespace UnityEngine.Events
-{
-    public class UnityEvent { }
-}
+namespace UnityEngine.Events { }
 
-namespace UnityEngine.EventSystems
-{
-    public class EventSystem : MonoBehaviour { }
-}
+namespace UnityEngine.EventSystems { }
