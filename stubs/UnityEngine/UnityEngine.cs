@@ -19,7 +19,7 @@ public class Object
             Destroy(t.gameObject);
     }
 
-    public static GameObject Instantiate(GameObject original) => Instantiate(original, original.transform.position, default);
+    public static GameObject Instantiate(GameObject original) => Instantiate(original, original.transform.position, Quaternion.identity);
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
@@ -93,8 +93,8 @@ public class Transform : Component
 
     public Vector3 position
     {
-        get => local + (parent?.position ?? default);
-        set => local = value - (parent?.position ?? default);
+        get => local + (parent?.position ?? Vector3.zero);
+        set => local = value - (parent?.position ?? Vector3.zero);
     }
 
     public Transform GetChild(int index) => children[index];
